@@ -1,0 +1,6 @@
+using System.Collections;
+
+internal class SharedData
+{
+	internal static Hashtable Table;
+}
