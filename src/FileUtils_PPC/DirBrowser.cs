@@ -31,8 +31,8 @@ namespace FileUtils_PPC
 		private System.Windows.Forms.ImageList imageList2;
 		private System.Windows.Forms.Button button1;
 		/// <summary>
-		/// Written only on a non-cancelled close: the selected path without the root label, ending
-		/// in a backslash, such as "\Windows\".
+		/// Written only on a non-cancelled close: the device's root and the selected path without
+		/// the root label, ending in a backslash, such as root + "\Windows\".
 		/// </summary>
 		public string dir;
 		public bool subs;
@@ -114,7 +114,7 @@ namespace FileUtils_PPC
 			dirTree.Nodes.Add(parent);
 			// Stops the tree from redrawing while nodes are added, then redraws once at EndUpdate.
 			dirTree.BeginUpdate();
-			this.addDirs("\\", parent);
+			this.addDirs(Device.root + "\\", parent);
 			dirTree.EndUpdate();
 			Cursor.Current = Cursors.Default;
 		}
@@ -147,10 +147,11 @@ namespace FileUtils_PPC
 				{
 					// FullPath joins node texts with backslashes, for example "My
 					// Device\Windows\Fonts". Dropping the first 9 characters removes "My Device"
-					// and leaves "\Windows\Fonts", stored as "\Windows\Fonts\". Picking the root
-					// node itself gives "\".
-					this.dir = dirTree.SelectedNode.FullPath.Substring(9) + "\\";
+					// and leaves "\Windows\Fonts", stored after the device's root as
+					// root + "\Windows\Fonts\". Picking the root node itself gives root + "\".
+					this.dir = Device.root + dirTree.SelectedNode.FullPath.Substring(9) + "\\";
 					this.subs = checkSubFolders.Checked;
+					this.DialogResult = DialogResult.OK;
 				}
 			}
 		}

@@ -143,7 +143,7 @@ namespace FileUtils_PPC
 			this.dirTree.Nodes.Add(rootNode);
 			this.dirTree.BeginUpdate();
 
-			addDirs("\\", rootNode);
+			addDirs(Device.root + "\\", rootNode);
             
 			this.dirTree.EndUpdate();
 			Cursor.Current = Cursors.Default;
@@ -167,9 +167,9 @@ namespace FileUtils_PPC
 
 		private void dirTree_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-			// Removes the 9-character "My Device" root label from the tree path, so "My
-			// Device\Windows" becomes "\Windows\"; the root alone gives "" plus "\" and so "\".
-			string path = this.dirTree.SelectedNode.FullPath.Substring(9) + "\\";
+			// Puts the device's root in place of the 9-character "My Device" label, so "My
+			// Device\Windows" becomes root + "\Windows\"; the root node alone gives root + "\".
+			string path = Device.root + this.dirTree.SelectedNode.FullPath.Substring(9) + "\\";
 			DirectoryInfo di = new DirectoryInfo(path);
 			FileInfo[] dirs = di.GetFiles();
 			this.fileList.Items.Clear();
@@ -209,9 +209,10 @@ namespace FileUtils_PPC
 						{
 							// Uses the currently selected folder node, so the paths match the
 							// folder whose files are listed.
-							files[tmp_counter++] = this.dirTree.SelectedNode.FullPath.Substring(9) + "\\" + this.fileList.Items[i].Text;
+							files[tmp_counter++] = Device.root + this.dirTree.SelectedNode.FullPath.Substring(9) + "\\" + this.fileList.Items[i].Text;
 						}
 					}
+					this.DialogResult = DialogResult.OK;
 				}
 			}
 		}

@@ -116,12 +116,12 @@ namespace FileUtils_PPC
 			this.dirTree.Nodes.Add(rootNode);
 			this.dirTree.BeginUpdate();
 
-			addDirs("\\", rootNode);
+			addDirs(Device.root + "\\", rootNode);
 
 			this.dirTree.EndUpdate();
 			Cursor.Current = Cursors.Default;
-			// Selecting the root means the saved path is "\" plus the name unless the user picks
-			// another folder.
+			// Selecting the root means the saved path is the device's root, "\" and the name
+			// unless the user picks another folder.
 			dirTree.Focus();
 			dirTree.SelectedNode = rootNode;
 		}
@@ -165,8 +165,10 @@ namespace FileUtils_PPC
 					return;
 				}
 				// Substring(9) drops the "My Device" label, so folder "My Device\Temp" and name
-				// "a.txt" give "\Temp\a.txt".
-				filepath = this.dirTree.SelectedNode.FullPath.Substring(9) + "\\" + this.txtFileName.Text;
+				// "a.txt" give root + "\Temp\a.txt".
+				filepath = Device.root + this.dirTree.SelectedNode.FullPath.Substring(9) + "\\" + this.txtFileName.Text;
+				if (!e.Cancel)
+					this.DialogResult = DialogResult.OK;
 			}
 		}
 	}

@@ -227,6 +227,17 @@ namespace FileUtils_PPC
 			base.Dispose( disposing );
 		}
 
+		/// <summary>
+		/// Mono raises Load while it creates the window and then goes on to give the window its
+		/// menu; when an expired demo has already exited (and so disposed the form) in Load, the
+		/// rest of the creation is skipped, so the program ends instead of failing.
+		/// </summary>
+		protected override void OnCreateControl()
+		{
+			if(!IsDisposed)
+				base.OnCreateControl();
+		}
+
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(Form1));
@@ -806,6 +817,7 @@ namespace FileUtils_PPC
 			this.label23.Location = new System.Drawing.Point(80, 202);
 			this.label23.Size = new System.Drawing.Size(152, 16);
 			this.label23.Text = "Swap bytes";
+			this.ClientSize = new System.Drawing.Size(240, 269);
 			this.Controls.Add(this.tabControl1);
 			this.Menu = this.mainMenu1;
 			this.Text = "FileUtils PPC";

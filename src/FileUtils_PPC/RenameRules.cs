@@ -445,6 +445,7 @@ namespace FileUtils_PPC
 				removeExtraPeriods = checkRemExtraPer.Checked;
 				lowercase = checkLowercase.Checked;
 				uppercase = checkUppercase.Checked;
+				DialogResult = DialogResult.OK;
 			}
 		}
 
