@@ -1480,6 +1480,7 @@ namespace FileUtils_PPC
 			ListViewItem lvi = mergeListView.Items[index];
 			mergeListView.Items.RemoveAt(index);
 			mergeListView.Items.Insert(index-1,lvi);
+			mergeArrayList.Reverse(index-1,2);
 			mergeListView.Focus();
 			mergeListView.Items[index-1].Selected = true;
 		}
@@ -1490,6 +1491,7 @@ namespace FileUtils_PPC
 			ListViewItem lvi = mergeListView.Items[index];
 			mergeListView.Items.RemoveAt(index);
 			mergeListView.Items.Insert(index+1,lvi);
+			mergeArrayList.Reverse(index,2);
 			mergeListView.Focus();
 			mergeListView.Items[index+1].Selected = true;
 		}
@@ -1627,7 +1629,7 @@ namespace FileUtils_PPC
 				radioSize.Enabled = false;
 				radioCount.Enabled = false;
 				udSize.Enabled = false;
-				udSize.Enabled = false;
+				udCount.Enabled = false;
 				udSize.Value = 1;
 				udCount.Value = 1;
 				splitPreview.Enabled = false;

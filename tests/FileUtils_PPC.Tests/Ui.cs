@@ -241,6 +241,15 @@ namespace FileUtils_PPC.Tests
 			Get<OpenNETCF.Windows.Forms.ButtonEx>(form, button).PerformClick();
 		}
 
+		/// <summary>The texts of one column of a list, top to bottom.</summary>
+		public static string[] Rows(ListView list, int column)
+		{
+			string[] rows = new string[list.Items.Count];
+			for (int i = 0; i < rows.Length; i++)
+				rows[i] = list.Items[i].SubItems[column].Text;
+			return rows;
+		}
+
 		public static string Write(string name, params byte[] bytes)
 		{
 			string path = Path.Combine(Device, name);
