@@ -160,10 +160,9 @@ namespace FileUtils_PPC.Tests
 				};
 				foreach (string[] run in runs)
 				{
-					string folder = "c";
-					ui.Answer(Ui.Files(folder, run[0]));
+					ui.Answer(Ui.Files("c", run[0]));
 					Ui.Press(form, "cmpAddFileA");
-					ui.Answer(Ui.Files(folder, run[1]));
+					ui.Answer(Ui.Files("c", run[1]));
 					Ui.Press(form, "cmpAddFileB");
 					if (run[0] == "a.txt")
 						Ui.Toggle(Ui.Get<RadioButton>(form, "radioText"));

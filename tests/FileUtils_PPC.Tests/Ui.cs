@@ -105,7 +105,7 @@ namespace FileUtils_PPC.Tests
 				{
 					handled = top;
 					Messages.Add("unexpected: " + (message ? Text(top) : top.Text));
-					top.Close();
+					Close(top);
 				}
 				return;
 			}
