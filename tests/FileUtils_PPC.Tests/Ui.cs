@@ -153,38 +153,36 @@ namespace FileUtils_PPC.Tests
 		/// <summary>FileBrowser: opens folder (relative to the device's root) and selects the files.</summary>
 		public static Func<Form, bool> Files(string folder, params string[] names)
 		{
-			return dialog =>
+			return InFolder(folder, dialog =>
 			{
-				if (!Select(dialog, folder))
-					return false;
 				foreach (ListViewItem item in Get<ListView>(dialog, "fileList").Items)
 					item.Selected = Array.IndexOf(names, item.Text) >= 0;
-				Close(dialog);
-				return true;
-			};
+			});
 		}
 
 		/// <summary>DirBrowser: selects the folder and the sub-folder choice.</summary>
 		public static Func<Form, bool> Folder(string folder, bool subs)
 		{
-			return dialog =>
-			{
-				if (!Select(dialog, folder))
-					return false;
-				Get<CheckBox>(dialog, "checkSubFolders").Checked = subs;
-				Close(dialog);
-				return true;
-			};
+			return InFolder(folder, dialog => Get<CheckBox>(dialog, "checkSubFolders").Checked = subs);
 		}
 
 		/// <summary>FileSaver: the folder and the file name.</summary>
 		public static Func<Form, bool> SaveAs(string folder, string name)
 		{
+			return InFolder(folder, dialog => Get<TextBox>(dialog, "txtFileName").Text = name);
+		}
+
+		/// <summary>
+		/// Any of the three browsers: once its tree is filled, selects the folder, acts on the
+		/// dialog and closes it.
+		/// </summary>
+		static Func<Form, bool> InFolder(string folder, Action<Form> act)
+		{
 			return dialog =>
 			{
 				if (!Select(dialog, folder))
 					return false;
-				Get<TextBox>(dialog, "txtFileName").Text = name;
+				act(dialog);
 				Close(dialog);
 				return true;
 			};
