@@ -166,9 +166,11 @@ namespace FileUtils_PPC
 				}
 				// Substring(9) drops the "My Device" label, so folder "My Device\Temp" and name
 				// "a.txt" give root + "\Temp\a.txt".
-				filepath = Device.root + this.dirTree.SelectedNode.FullPath.Substring(9) + "\\" + this.txtFileName.Text;
 				if (!e.Cancel)
+				{
+					filepath = Device.root + this.dirTree.SelectedNode.FullPath.Substring(9) + "\\" + this.txtFileName.Text;
 					this.DialogResult = DialogResult.OK;
+				}
 			}
 		}
 	}

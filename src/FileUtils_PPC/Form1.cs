@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using System.IO;
+using System.Text;
 
 namespace FileUtils_PPC
 {
@@ -1523,6 +1524,8 @@ namespace FileUtils_PPC
 					while(filePos < totalBytes)
 					{
 						readBytes = inputStream.Read(readBuffer,0,2048);
+						if(readBytes == 0)
+							break;
 						filePos += readBytes;
 						outputStream.Write(readBuffer,0,(int)readBytes);
 					}
@@ -1712,6 +1715,8 @@ namespace FileUtils_PPC
 							writeStream.Write(readBuffer,0,(int)(splitPlan[i] - filePos));
 							filePos+=readBytes;
 						}
+						if(readBytes == 0)
+							break;
 					}
 					writeStream.Close();
 				}
@@ -2491,8 +2496,25 @@ namespace FileUtils_PPC
 					{
 						string str = "";
 						string tmpPath = Path.GetTempFileName();
-						StreamReader sr = fi.OpenText();
-						StreamWriter sw = new StreamWriter(tmpPath,false);
+						// Text that is not UTF-8 is read and written byte for byte, and the lines keep
+						// the file's line end.
+						byte[] data = File.ReadAllBytes(fi.FullName);
+						Encoding enc = new UTF8Encoding(false,true);
+						try
+						{
+							enc.GetString(data);
+						}
+						catch(DecoderFallbackException)
+						{
+							enc = Encoding.GetEncoding(28591);
+						}
+						StreamReader sr = new StreamReader(fi.FullName,enc,true);
+						sr.Peek();
+						StreamWriter sw = new StreamWriter(tmpPath,false,sr.CurrentEncoding);
+						string text = sr.CurrentEncoding.GetString(data);
+						string lf = detectLF(fi);
+						if(lf != "?")
+							sw.NewLine = (lf == "dos" ? "\r\n" : (lf == "unix" ? "\n" : "\r"));
 
 						while((str = sr.ReadLine())!=null)
 						{
@@ -2544,7 +2566,9 @@ namespace FileUtils_PPC
 								}
 							}
 
-							sw.WriteLine(str);
+							sw.Write(str);
+							if(sr.Peek() > -1 || text.EndsWith("\n") || text.EndsWith("\r"))
+								sw.WriteLine();
 						}
 
 						sr.Close();
@@ -2638,7 +2662,7 @@ namespace FileUtils_PPC
 
 		private void comboLocFrom_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if(lfListView.SelectedIndices.Count>0 && comboLocFrom.Enabled)
+			if(lfListView.SelectedIndices.Count>0 && comboLocFrom.Enabled && comboLocFrom.SelectedIndex>-1)
 			{
 				int seg = lfListView.SelectedIndices[0];
 				if(lfListView.Items[seg].SubItems[1].Text!=comboLocFrom.SelectedItem.ToString())
@@ -2648,7 +2672,7 @@ namespace FileUtils_PPC
 
 		private void comboLocTo_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if(lfListView.SelectedIndices.Count>0 && comboLocTo.Enabled)
+			if(lfListView.SelectedIndices.Count>0 && comboLocTo.Enabled && comboLocTo.SelectedIndex>-1)
 			{
 				int seg = lfListView.SelectedIndices[0];
 				if(lfListView.Items[seg].SubItems[2].Text!=comboLocTo.SelectedItem.ToString())
@@ -3288,6 +3312,8 @@ namespace FileUtils_PPC
 							while(filePos < totalBytes)
 							{
 								readBytes = readStream.Read(readBuffer,0,1000);	
+								if(readBytes == 0)
+									break;
 								for(int j = 0; j < readBytes; j+=2)
 								{
 									byte jb = readBuffer[j];
@@ -3328,6 +3354,8 @@ namespace FileUtils_PPC
 									while(filePos < totalBytes)
 									{
 										readBytes = readStream.Read(readBuffer,0,1000);	
+										if(readBytes == 0)
+											break;
 										for(int j = 0; j < readBytes; j+=2)
 										{
 											byte jb = readBuffer[j];
@@ -3362,6 +3390,8 @@ namespace FileUtils_PPC
 									while(filePos < totalBytes)
 									{
 										readBytes = readStream.Read(readBuffer,0,1000);	
+										if(readBytes == 0)
+											break;
 										
 										int count = 0;
 
@@ -3400,6 +3430,8 @@ namespace FileUtils_PPC
 								}
 							}
 						}
+						else
+							File.Delete(tmpFilePath);
 					}
 				}
 

@@ -98,7 +98,8 @@ namespace FileUtils_PPC.Tests
 				DirBrowser db = new DirBrowser();
 				ArrayList rules = new ArrayList();
 				RenameRules rr = new RenameRules(rules, "", false, false, false, false, false, false, false);
-				ui.Answer(cancel, cancel, cancel, cancel);
+				// FileSaver: an empty name refused first
+				ui.Answer(cancel, Ui.SaveAs("", ""), Ui.Reply("OK"), cancel, cancel, cancel);
 				Assert.Equal(DialogResult.Cancel, fb.ShowDialog());
 				Assert.Equal(DialogResult.Cancel, fs.ShowDialog());
 				Assert.Equal(DialogResult.Cancel, db.ShowDialog());
@@ -107,7 +108,7 @@ namespace FileUtils_PPC.Tests
 				Assert.Equal("", fs.filepath);
 				Assert.Null(db.dir);
 				Assert.Empty(rules);
-				Assert.Empty(ui.Messages);
+				Assert.Equal(new string[] { "No file name entered" }, ui.Messages.ToArray());
 			});
 		}
 	}

@@ -39,9 +39,11 @@ namespace FileUtils_PPC.Tests
 				// The moved row is still selected: removing it removes c.bin.
 				Ui.Press(form, "mergeRemFile");
 				Assert.Equal(new string[] { "a.bin", "b.bin" }, Ui.Rows(list, 0));
+				// a.bin shrinks after it was added: what is left of it is written.
+				Ui.Write("m/a.bin", 1);
 				ui.Answer(Ui.SaveAs("m", "two.bin"), Ui.Reply("OK"));
 				Ui.Press(form, "mergeAction");
-				Assert.Equal(new byte[] { 1, 1, 2, 2, 2 }, Read("m/two.bin"));
+				Assert.Equal(new byte[] { 1, 2, 2, 2 }, Read("m/two.bin"));
 
 				ui.Answer(Ui.Reply("No"));
 				Ui.Press(form, "mergeRemAllFile");

@@ -71,10 +71,13 @@ namespace FileUtils_PPC.Tests
 				Ui.Get<TextBox>(form, "s2").Text = "World";
 				Ui.Get<TextBox>(form, "r2").Text = "Earth";
 				CheckBox caseSensitive = Ui.Get<CheckBox>(form, "checkCaseSensitive");
+				Encoding latin1 = Encoding.GetEncoding(28591);
 				foreach (bool sensitive in new bool[] { true, false })
 				{
 					WriteText("t/one.txt", "Hello World\nhello world, hello\n");
 					WriteText("t/two.txt", "HELLO there\n");
+					// Not UTF-8, dos line ends and no line end at the close: only the text changes.
+					string three = Ui.Write("t/three.txt", latin1.GetBytes("\u00E9hello\r\nWorld"));
 					ui.Answer(Ui.Folder("t", false));
 					Ui.Press(form, "replAddDir");
 					if (caseSensitive.Checked != sensitive)
@@ -92,6 +95,7 @@ namespace FileUtils_PPC.Tests
 						Assert.Equal("bye Earth\nbye Earth, bye\n", Read("t/one.txt"));
 						Assert.Equal("bye there\n", Read("t/two.txt"));
 					}
+					Assert.Equal("\u00E9bye\r\nEarth", latin1.GetString(File.ReadAllBytes(three)));
 					ui.Answer(Ui.Reply("Yes"));
 					Ui.Press(form, "replRemAllFile");
 					ui.Messages.Clear();
@@ -118,6 +122,13 @@ namespace FileUtils_PPC.Tests
 				}
 				ListView list = Ui.Get<ListView>(form, "lfListView");
 				Assert.Equal(new string[] { "dos", "unix", "mac", "?" }, Ui.Rows(list, 1));
+
+				// A known row, then one whose line ends are unknown, then the known row left: no choice.
+				list.Items[0].Selected = true;
+				list.Items[3].Selected = true;
+				list.Items[0].Selected = false;
+				Assert.Equal(-1, Ui.Get<ComboBox>(form, "comboLocFrom").SelectedIndex);
+				list.Items[3].Selected = false;
 
 				Ui.Get<ComboBox>(form, "comboGlobTo").SelectedItem = "unix";
 				list.Items[1].Selected = true;

@@ -50,6 +50,7 @@ namespace FileUtils_PPC.Tests
 				foreach (Form f in new ArrayList(Application.OpenForms))
 					f.Dispose();
 			});
+			thread.IsBackground = true;
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
 			bool ended = thread.Join(TimeSpan.FromMinutes(2));

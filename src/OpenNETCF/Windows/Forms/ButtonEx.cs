@@ -247,6 +247,7 @@ namespace OpenNETCF.Windows.Forms
 				case (BorderStyle.Fixed3D):
 					Pen penLT	= new Pen(System.Drawing.SystemColors.WindowFrame);
 					Pen penRB	= new Pen(System.Drawing.SystemColors.ControlLight);
+					pen.Dispose();
 					pen			= new Pen(System.Drawing.SystemColors.ControlDark);
 
 					graphicsBuffer.DrawRectangle(pen, 0, 0, this.Bounds.Width-2, this.Bounds.Height-2);
@@ -257,6 +258,8 @@ namespace OpenNETCF.Windows.Forms
 					graphicsBuffer.DrawLine(penLT,	0,					this.Height-1,		this.Width-1,		this.Height-1);	// bottom line
 					graphicsBuffer.DrawLine(penLT,	this.Width-1,		0,					this.Width-1,		this.Height-1);	// right line
 
+					penLT.Dispose();
+					penRB.Dispose();
 					break;
 
 				case (BorderStyle.FixedSingle):
@@ -379,13 +382,6 @@ namespace OpenNETCF.Windows.Forms
 
 		protected override void OnResize(EventArgs e)
 		{
-			// The old buffer is released before a new one is made at the current size.
-			if(bitmapBuffer != null)
-				bitmapBuffer.Dispose();
-
-			if(graphicsBuffer != null)
-				graphicsBuffer.Dispose();
-
 			// With AutoSize on, the control takes the normal background image's size; the pressed
 			// and disabled images are not considered.
 			if (this.autoSize && backgroundImage != null)
@@ -393,6 +389,13 @@ namespace OpenNETCF.Windows.Forms
 				this.Width = backgroundImage.Width;
 				this.Height = backgroundImage.Height;
 			}
+
+			// The old buffer is released before a new one is made at the current size.
+			if(bitmapBuffer != null)
+				bitmapBuffer.Dispose();
+
+			if(graphicsBuffer != null)
+				graphicsBuffer.Dispose();
 
 			// The buffer is sized to Bounds, which is also what the border code uses for its
 			// edges.
@@ -607,10 +610,9 @@ namespace OpenNETCF.Windows.Forms
 			get { return this.autoSize; }
 			set
 			{
-				// Whenever a background image exists, the control is resized to it, whatever value
-				// is assigned here.
+				// Turned on with a background image, the control is resized to it.
 				this.autoSize = value;
-				if (backgroundImage != null)
+				if (this.autoSize && backgroundImage != null)
 				{
 					this.Width = backgroundImage.Width;
 					this.Height = backgroundImage.Height;
@@ -756,6 +758,7 @@ namespace OpenNETCF.Windows.Forms
 		{
 			Bitmap bmpSrc	= new Bitmap(image);
 			Color	colorBG = bmpSrc.GetPixel(0,0);
+			bmpSrc.Dispose();
 			return colorBG;
 		}
 
