@@ -2508,7 +2508,7 @@ namespace FileUtils_PPC
 						{
 							enc = Encoding.GetEncoding(28591);
 						}
-						StreamReader sr = new StreamReader(fi.FullName,enc,true);
+						StreamReader sr = new StreamReader(new MemoryStream(data),enc,true);
 						sr.Peek();
 						StreamWriter sw = new StreamWriter(tmpPath,false,sr.CurrentEncoding);
 						string text = sr.CurrentEncoding.GetString(data);
