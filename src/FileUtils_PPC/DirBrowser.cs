@@ -93,8 +93,8 @@ namespace FileUtils_PPC
 			this.Controls.Add(this.dirTree);
 			this.Menu = this.mainMenu1;
 			this.Text = "Add Folder";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.FileBrowser_Closing);
-			this.Load += new System.EventHandler(this.FileBrowser_Load);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.DirBrowser_Closing);
+			this.Load += new System.EventHandler(this.DirBrowser_Load);
 		}
 
 		#endregion
@@ -105,7 +105,7 @@ namespace FileUtils_PPC
 			this.DialogResult = DialogResult.Cancel;
 		}
 
-		private void FileBrowser_Load(object sender, System.EventArgs e)
+		private void DirBrowser_Load(object sender, System.EventArgs e)
 		{
 			// Lets the form paint before the whole folder tree is scanned.
 			Application.DoEvents();
@@ -133,7 +133,7 @@ namespace FileUtils_PPC
 			}
 		}
 
-		private void FileBrowser_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void DirBrowser_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			if (!cancel)
 			{

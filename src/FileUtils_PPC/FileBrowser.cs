@@ -171,11 +171,11 @@ namespace FileUtils_PPC
 			// Device\Windows" becomes root + "\Windows\"; the root node alone gives root + "\".
 			string path = Device.root + this.dirTree.SelectedNode.FullPath.Substring(9) + "\\";
 			DirectoryInfo di = new DirectoryInfo(path);
-			FileInfo[] dirs = di.GetFiles();
+			FileInfo[] dirFiles = di.GetFiles();
 			this.fileList.Items.Clear();
 			Cursor.Current = Cursors.WaitCursor;
 			
-			foreach (FileInfo file in dirs)
+			foreach (FileInfo file in dirFiles)
 			{				
 				ListViewItem item = new ListViewItem(file.Name);
 				item.ImageIndex = 0;

@@ -1419,7 +1419,7 @@ namespace FileUtils_PPC
 			}
 		}
 
-		private void mergeRemFile_Click(object sendet, System.EventArgs e)
+		private void mergeRemFile_Click(object sender, System.EventArgs e)
 		{
 			if(mergeListView.SelectedIndices.Count > 0)
 			{
@@ -2664,9 +2664,9 @@ namespace FileUtils_PPC
 		{
 			if(lfListView.SelectedIndices.Count>0 && comboLocFrom.Enabled && comboLocFrom.SelectedIndex>-1)
 			{
-				int seg = lfListView.SelectedIndices[0];
-				if(lfListView.Items[seg].SubItems[1].Text!=comboLocFrom.SelectedItem.ToString())
-					lfListView.Items[seg].SubItems[1].Text=comboLocFrom.SelectedItem.ToString();
+				int ix = lfListView.SelectedIndices[0];
+				if(lfListView.Items[ix].SubItems[1].Text!=comboLocFrom.SelectedItem.ToString())
+					lfListView.Items[ix].SubItems[1].Text=comboLocFrom.SelectedItem.ToString();
 			}
 		}
 
@@ -2674,9 +2674,9 @@ namespace FileUtils_PPC
 		{
 			if(lfListView.SelectedIndices.Count>0 && comboLocTo.Enabled && comboLocTo.SelectedIndex>-1)
 			{
-				int seg = lfListView.SelectedIndices[0];
-				if(lfListView.Items[seg].SubItems[2].Text!=comboLocTo.SelectedItem.ToString())
-					lfListView.Items[seg].SubItems[2].Text=comboLocTo.SelectedItem.ToString();
+				int ix = lfListView.SelectedIndices[0];
+				if(lfListView.Items[ix].SubItems[2].Text!=comboLocTo.SelectedItem.ToString())
+					lfListView.Items[ix].SubItems[2].Text=comboLocTo.SelectedItem.ToString();
 			}
 		}
 
