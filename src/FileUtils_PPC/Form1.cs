@@ -1898,7 +1898,7 @@ namespace FileUtils_PPC
 					string errstr = "";
 					for(int i = 0; i < errors.Count; i++)
 					{
-						errstr+=(string)errors[i]+"\n";
+						errstr+=errors[i]+"\n";
 						if(i>5) 
 						{
 							errstr+="... and more ...";
@@ -2595,7 +2595,7 @@ namespace FileUtils_PPC
 					string errstr = "";
 					for(int i = 0; i < errors.Count; i++)
 					{
-						errstr+="'"+(string)errors[i]+"'\n";
+						errstr+="'"+errors[i]+"'\n";
 						if(i>4) 
 						{
 							errstr+="... and more ...";
@@ -3445,7 +3445,7 @@ namespace FileUtils_PPC
 					string errstr = "";
 					for(int i = 0; i < errors.Count; i++)
 					{
-						errstr+="'"+(string)errors[i]+"'\n";
+						errstr+="'"+errors[i]+"'\n";
 						if(i>4) 
 						{
 							errstr+="... and more ...";

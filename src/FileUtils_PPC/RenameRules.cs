@@ -348,27 +348,27 @@ namespace FileUtils_PPC
 			{
 				if((string)buildArrayList[0] != "NIL")
 				{
-					comboBox1.SelectedItem = (string)buildArrayList[0];
+					comboBox1.SelectedItem = buildArrayList[0];
 				}
 				if((string)buildArrayList[1] != "NIL")
 				{
-					comboBox2.SelectedItem = (string)buildArrayList[1];
+					comboBox2.SelectedItem = buildArrayList[1];
 				}
 				if((string)buildArrayList[2] != "NIL")
 				{
-					comboBox3.SelectedItem = (string)buildArrayList[2];
+					comboBox3.SelectedItem = buildArrayList[2];
 				}
 				if((string)buildArrayList[3] != "NIL")
 				{
-					comboBox4.SelectedItem = (string)buildArrayList[3];
+					comboBox4.SelectedItem = buildArrayList[3];
 				}
 				if((string)buildArrayList[4] != "NIL")
 				{
-					comboBox5.SelectedItem = (string)buildArrayList[4];
+					comboBox5.SelectedItem = buildArrayList[4];
 				}
 				if((string)buildArrayList[5] != "NIL")
 				{
-					comboBox6.SelectedItem = (string)buildArrayList[5];
+					comboBox6.SelectedItem = buildArrayList[5];
 				}
 			}
 			if(userText != null)

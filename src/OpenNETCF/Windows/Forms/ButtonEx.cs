@@ -315,11 +315,11 @@ namespace OpenNETCF.Windows.Forms
 				flag =(byte)(alignment);
 			}
 
-			if ((flag & (byte)(2)) > 0) // center
+			if ((flag & 2) > 0) // center
 				Origin.X = this.ClientRectangle.Width/2 - sizeContent.Width / 2;
-			else if ((flag & (byte)(1)) > 0) // start
+			else if ((flag & 1) > 0) // start
 				Origin.X = this.ClientRectangle.X + MAGIC_OFFSET;
-			else if ((flag & (byte)(4)) > 0) // end
+			else if ((flag & 4) > 0) // end
 				Origin.X = this.ClientRectangle.Width - sizeContent.Width - MAGIC_OFFSET;
 
 			return Origin;
